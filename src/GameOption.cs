@@ -24,13 +24,14 @@ public class GameOption : MonoBehaviour
     private void Start()
     {
         // A Language value of 0 means no language has been chosen yet, so the panel stays open
-        // with 1 as the default. Otherwise it hides itself.
+        // with 1 as the default. Otherwise it keeps the saved language for Save and hides itself.
         if(PlayerPrefs.GetInt("Language") == 0)
         {
             saveLanguage = 1;
         }
         else
         {
+            saveLanguage = PlayerPrefs.GetInt("Language");
             gameObject.SetActive(false);
         }
     }

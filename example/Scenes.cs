@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Builds each scene in plain code, as the editor would have saved it, and registers it with the engine stand-in.
+/// </summary>
+public static class Scenes
+{
+    // The prefixes that the scripts give the game scenes, and the locale ID of each mode's name.
+    public static readonly string[] Modes = { "ClassicMode", "ComboMode", "ServivalMode", "FirstMode" };
+    static readonly int[] modeNames = { 100, 101, 102, 103 };
+
+    static readonly AudioClip buttonClip = new AudioClip { name = "button" };
+
+    public static void Register()
+    {
+        Host.Register("Title", Title);
+        for (int i = 0; i < Modes.Length; i++)
+        {
+            int mode = i;
+            Host.Register(Modes[mode] + "_Select", () => Select(mode));
+        }
+        Host.Register("GameWin", () => Result(true));
+        Host.Register("GameLose", () => Result(false));
+    }
+
+    static GameObject Make(string name, GameObject parent, bool active = true)
+    {
+        GameObject gameObject = new GameObject(name);
+        if (parent != null)
+            gameObject.transform.parent = parent.transform;
+        gameObject.SetActive(active);
+        return gameObject;
+    }
+
+    // Adds a script to an inactive object and sets its fields before its Awake runs, as a loaded scene does.
+    static T Script<T>(GameObject gameObject, Action<T> set, bool active = true) where T : MonoBehaviour, new()
+    {
+        gameObject.SetActive(false);
+        T script = gameObject.AddComponent<T>();
+        set(script);
+        gameObject.SetActive(active);
+        return script;
+    }
+
+    static Text Label(string name, GameObject parent, string text = "")
+    {
+        Text label = Make(name, parent).AddComponent<Text>();
+        label.text = text;
+        return label;
+    }
+
+    static Button Button(string name, GameObject parent, Action onClick, bool sound = true)
+    {
+        Button button = Make(name, parent).AddComponent<Button>();
+        button.onClick.AddListener(onClick);
+        if (sound)
+            button.gameObject.AddComponent<ButtonSound>().sound = buttonClip;
+        return button;
+    }
+
+    // Gives every Text field of a script that the scene has not set yet a label of the same name.
+    static void Labels(MonoBehaviour script, GameObject parent)
+    {
+        foreach (FieldInfo field in script.GetType().GetFields().Where(f => f.FieldType == typeof(Text) && f.GetValue(script) == null))
+            field.SetValue(script, Label(field.Name, parent));
+    }
+
+    static GameObject LoadingPage(GameObject parent, out Slider slider)
+    {
+        GameObject page = Make("Loading", parent, false);
+        slider = Make("Slider", page).AddComponent<Slider>();
+        return page;
+    }
+
+    static NextScenes Next(GameObject parent)
+    {
+        NextScenes next = Make("NextScenes", parent).AddComponent<NextScenes>();
+        next.loadingPage = LoadingPage(parent, out next.loadingSlider);
+        return next;
+    }
+
+    // The scene's SetLocaleUI, under the name that GameOption looks for.
+    static void LocaleUI(Dictionary<Text, int> labels)
+    {
+        SetLocaleUI locale = Make("SetGameUIText", null).AddComponent<SetLocaleUI>();
+        locale.gameTextUI = labels.Keys.ToArray();
+        locale.localeID = labels.Values.ToArray();
+    }
+
+    static void Title()
+    {
+        Script<LocaleXML>(Make("LocaleXML", null), locale => locale.textXMLData = Resources.Load<TextAsset>("Locale"));
+        Make("SoundManager", null).AddComponent<SoundManager>();
+        Script<ScreenSize>(Make("ScreenSize", null), screen => { screen.sizeX = 720; screen.sizeY = 1280; });
+        GameObject canvas = Make("Canvas", null);
+        NextScenes next = Next(canvas);
+        Dictionary<Text, int> labels = new Dictionary<Text, int>();
+
+        for (int i = 0; i < Modes.Length; i++)
+        {
+            string scene = Modes[i] + "_Select";
+            labels[Button(Modes[i], canvas, () => next.LoadingNextScene(scene)).gameObject.AddComponent<Text>()] = modeNames[i];
+        }
+
+        next.comboModeGuide = Make("ComboModeGuide", canvas, false);
+        next.servivalModeGuide = Make("ServivalModeGuide", canvas, false);
+        labels[Label("Text", next.comboModeGuide)] = 106;
+        labels[Label("Text", next.servivalModeGuide)] = 107;
+        Script<ObjectHide>(next.comboModeGuide, hide => hide.hideTime = 3f, false);
+        Script<ObjectHide>(next.servivalModeGuide, hide => hide.hideTime = 3f, false);
+        Button("ComboGuide", canvas, next.CheckComboModeBuy);
+        Button("ServivalGuide", canvas, next.CheckServivalModeBuy);
+
+        next.freeAndBuy = Make("FreeAndBuy", canvas, false);
+        labels[Label("Text", next.freeAndBuy)] = 109;
+        labels[Button("FullVersion", canvas, () => next.OpenPurchasePopup(next.freeAndBuy)).gameObject.AddComponent<Text>()] = 108;
+        labels[Button("Store", next.freeAndBuy, next.GoToPlayStore).gameObject.AddComponent<Text>()] = 110;
+        labels[Button("Close", next.freeAndBuy, () => next.freeAndBuy.SetActive(false)).gameObject.AddComponent<Text>()] = 111;
+
+        GameObject records = Make("RecordPopup", canvas, false);
+        labels[Button("Records", canvas, () => records.SetActive(true)).gameObject.AddComponent<Text>()] = 104;
+        Script<RecordPopup>(records, popup =>
+        {
+            popup.btn1 = Button("Tab1", records, () => popup.SetRecord(1)).gameObject.AddComponent<Text>();
+            popup.btn2 = Button("Tab2", records, () => popup.SetRecord(2)).gameObject.AddComponent<Text>();
+            popup.btn3 = Button("Tab3", records, () => popup.SetRecord(3)).gameObject.AddComponent<Text>();
+            Labels(popup, records);
+            labels[Button("Close", records, () => records.SetActive(false)).gameObject.AddComponent<Text>()] = 111;
+        }, false);
+
+        GameObject options = Make("GameOption", canvas, false);
+        labels[Button("Option", canvas, () => options.SetActive(true)).gameObject.AddComponent<Text>()] = 105;
+        Script<GameOption>(options, option =>
+        {
+            option.soundOpt = true;
+            option.soundOn = new Sprite { name = "soundOn" };
+            option.soundOff = new Sprite { name = "soundOff" };
+            Button("Korean", options, () => option.SelectLanguage(1)).gameObject.AddComponent<Text>().text = "한국어";
+            Button("English", options, () => option.SelectLanguage(2)).gameObject.AddComponent<Text>().text = "English";
+            Button("Japanese", options, () => option.SelectLanguage(3)).gameObject.AddComponent<Text>().text = "日本語";
+            labels[Button("Save", options, option.LanguageSaveOption).gameObject.AddComponent<Text>()] = 112;
+            Button sound = Button("Sound", options, option.SetSoundOnOff);
+            labels[sound.gameObject.AddComponent<Text>()] = 113;
+            option.sound = sound.gameObject.AddComponent<Image>();
+        });
+        LocaleUI(labels);
+    }
+
+    static void Select(int mode)
+    {
+        GameObject canvas = Make("Canvas", null);
+        NextScenes next = Next(canvas);
+        Dictionary<Text, int> labels = new Dictionary<Text, int> { [Label("Mode", canvas)] = modeNames[mode] };
+        SelectGameLevel select = Make("SelectGameLevel", canvas).AddComponent<SelectGameLevel>();
+        select.levelString = new[] { 120, 121, 122 };
+        select.levelCardString = new[] { 140, 141, 142 };
+        select.levelMonsterString = new[] { 150, 151, 152 };
+        select.gameSceneName = new[] { "_Easy", "_Normal", "_Hard" }.Select(level => Modes[mode] + level).ToArray();
+        select.loadingPage = LoadingPage(canvas, out select.loadingSlider);
+        select.levelText = Label("Level", canvas);
+        select.levelCardDesc = Label("Cards", canvas);
+        select.levelMonsterDesc = Label("Monsters", canvas);
+        select.leftBtn = Button("Left", canvas, select.SelectLeftButton).gameObject;
+        select.rightBtn = Button("Right", canvas, select.SelectRightButton).gameObject;
+        select.leftBtn.AddComponent<Text>().text = "<";
+        select.rightBtn.AddComponent<Text>().text = ">";
+        labels[Button("Start", canvas, select.StartGame).gameObject.AddComponent<Text>()] = 114;
+        labels[Button("Home", canvas, () => next.NextScene("Title")).gameObject.AddComponent<Text>()] = 403;
+        LocaleUI(labels);
+    }
+
+    static void Result(bool win)
+    {
+        GameObject canvas = Make("Canvas", null);
+        NextScenes next = Next(canvas);
+        GameResultManager result = Make("GameResultManager", canvas).AddComponent<GameResultManager>();
+        result.btn1 = Button("Retry", canvas, next.RetryScene, false).gameObject.AddComponent<Text>();
+        result.btn2 = Button("Home", canvas, () => next.NextScene("Title"), false).gameObject.AddComponent<Text>();
+        Labels(result, canvas);
+        if (win)
+            Make("WinImage", canvas).AddComponent<RotationWinImage>().speed = 90f;
+    }
+}
