@@ -8,7 +8,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Does the host's part in place of the Unity engine: builds the scenes, runs the frames and turns typed commands
-/// into the player's taps. The first argument names the scene to start in.
+/// into the player's taps. The first argument names the scene to start in; a second argument TimeAttackMode puts that
+/// script in the ComboMode scenes.
 /// </summary>
 public static class Program
 {
@@ -25,7 +26,7 @@ public static class Program
     public static void Main(string[] args)
     {
         PlayerPrefs.KeepIn("PlayerPrefs.txt");
-        Scenes.Register();
+        Scenes.Register(args.Length > 1 && args[1] == "TimeAttackMode");
         Host.LoadScene(args.Length > 0 ? args[0] : "Title");
         Host.Frame(Step);
         string line;

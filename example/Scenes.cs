@@ -16,13 +16,29 @@ public static class Scenes
 
     static readonly AudioClip buttonClip = new AudioClip { name = "button" };
 
-    public static void Register()
+    // Words that a monster says on a wrong tap.
+    static readonly string[] monsterWords =
+    {
+        "Nope!", "Missed!", "Not me!", "Try again!", "Wrong one!", "Ha ha!", "Look closer!", "Too slow!", "Oops!", "Hey!",
+        "Not this!", "Guess again!", "Ouch!", "No way!", "Almost!", "Wrong!", "Tickles!", "Over here?", "Nah!", "Careful!"
+    };
+
+    // With timeAttack, the ComboMode scenes hold TimeAttackMode in place of ComboGameMode.
+    public static void Register(bool timeAttack = false)
     {
         Host.Register("Title", Title);
         for (int i = 0; i < Modes.Length; i++)
         {
             int mode = i;
             Host.Register(Modes[mode] + "_Select", () => Select(mode));
+        }
+        for (int i = 0; i < Modes.Length; i++)
+        {
+            foreach (Card.GameLevel level in Enum.GetValues(typeof(Card.GameLevel)))
+            {
+                int mode = i;
+                Host.Register(Modes[mode] + "_" + level, () => Game(mode, level, timeAttack));
+            }
         }
         Host.Register("GameWin", () => Result(true));
         Host.Register("GameLose", () => Result(false));
@@ -63,11 +79,32 @@ public static class Scenes
         return button;
     }
 
-    // Gives every Text field of a script that the scene has not set yet a label of the same name.
+    // Gives every Text and Slider field of a script that the scene has not set yet an object of the same name.
     static void Labels(MonoBehaviour script, GameObject parent)
     {
-        foreach (FieldInfo field in script.GetType().GetFields().Where(f => f.FieldType == typeof(Text) && f.GetValue(script) == null))
-            field.SetValue(script, Label(field.Name, parent));
+        foreach (FieldInfo field in script.GetType().GetFields().Where(f => f.GetValue(script) == null))
+        {
+            if (field.FieldType == typeof(Text))
+                field.SetValue(script, Label(field.Name, parent));
+            else if (field.FieldType == typeof(Slider))
+                field.SetValue(script, Make(field.Name, parent).AddComponent<Slider>());
+        }
+    }
+
+    // A card: one child a symbol, each with a SpriteRenderer, and with an Animator where the card moves.
+    static GameObject CardObject(GameObject card, int symbols, bool animated)
+    {
+        card.AddComponent<SpriteRenderer>();
+        if (animated)
+            card.AddComponent<Animator>();
+        for (int i = 0; i < symbols; i++)
+        {
+            GameObject symbol = Make("Symbol" + i, card);
+            symbol.AddComponent<SpriteRenderer>();
+            if (animated)
+                symbol.AddComponent<Animator>();
+        }
+        return card;
     }
 
     static GameObject LoadingPage(GameObject parent, out Slider slider)
@@ -184,5 +221,62 @@ public static class Scenes
         Labels(result, canvas);
         if (win)
             Make("WinImage", canvas).AddComponent<RotationWinImage>().speed = 90f;
+    }
+
+    static void Game(int mode, Card.GameLevel level, bool timeAttack)
+    {
+        int symbols = level == Card.GameLevel.Easy ? 5 : level == Card.GameLevel.Normal ? 6 : 8;
+        GameObject canvas = Make("Canvas", null);
+        NextScenes next = Next(canvas);
+        GameObject manager = Make("GameManager", null);
+        if (mode == 2)
+            manager.AddComponent<AudioSource>().clip = new AudioClip { name = "card" };
+
+        Card game = null;
+        void Setup(Card script)
+        {
+            void Set(string field, object value) => script.GetType().GetField(field)?.SetValue(script, value);
+            script.level = level;
+            Set("gameCardObj", CardObject(Make("GameCard", null), symbols, false));
+            Set("cardObj", CardObject(Host.Prefab("Card"), symbols, true));
+            GameObject effect = Host.Prefab("TouchEffect");
+            effect.AddComponent<DestroyTime>().deadTime = 1f;
+            Set("touchEffect", effect);
+            Set("guideEffect", Make("GuideEffect", null, false));
+            Set("comboText", Make("ComboText", canvas, false).AddComponent<TMPro.TextMeshProUGUI>().gameObject);
+            Set("gameFinishText", Make("GameFinish", canvas, false));
+            Set("anim", new Animator[symbols]);
+            Set("touchGuideTime", 5f);
+            Set("comMinTime", 3);
+            Set("comMaxTime", 6);
+            Set("setGameTime", timeAttack ? 60 : 10);
+            Set("addTime", 5f);
+            Set("addTimeCount", 4);
+            Set("monsterText", Enumerable.Range(0, symbols).Select(i => Make("Monster" + i, canvas, false).AddComponent<Text>()).ToArray());
+            Set("monsterStr", monsterWords.Take(timeAttack ? 9 : 20).ToArray());
+            Labels(script, canvas);
+            game = script;
+        }
+        if (mode == 0)
+            Script<ClassicGameMode>(manager, Setup);
+        else if (mode == 1 && timeAttack)
+            Script<TimeAttackMode>(manager, Setup).addTimeSlider.value = 1f;
+        else if (mode == 1)
+            Script<ComboGameMode>(manager, Setup);
+        else if (mode == 2)
+            Script<SecondGameMode>(manager, Setup);
+        else
+            Script<ThirdGameMode>(manager, Setup);
+
+        for (int i = 0; i < symbols; i++)
+        {
+            int slot = i;
+            Button("Slot" + slot, canvas, () => game.TouchToCheck(slot), false);
+        }
+        GameObject menu = Make("MenuPanel", canvas, false);
+        Button("Menu", canvas, () => next.OpenMenu(menu), false);
+        Button("Resume", menu, () => next.CloseMenu(menu), false);
+        Button("Retry", menu, next.RetryScene, false);
+        Button("Home", menu, () => next.NextScene("Title"), false);
     }
 }
