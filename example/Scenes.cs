@@ -23,6 +23,14 @@ public static class Scenes
         "Not this!", "Guess again!", "Ouch!", "No way!", "Almost!", "Wrong!", "Tickles!", "Over here?", "Nah!", "Careful!"
     };
 
+    // The particle effects of the sample scene; the last two lie on the ground. Null where an effect goes on by itself.
+    static readonly string[] effects =
+    {
+        "Fire", "Smoke", "Sparks", "Explosion", "Lightning", "Snow", "Rain", "Heal",
+        "Poison", "MagicCircle", "Portal", "Shield", "Tornado", "WaterSplash", "GroundCrack", "DustRing"
+    };
+    static readonly float?[] effectTimes = { null, null, 1f, 2f, 1f, null, null, 2f, null, null, null, null, null, 1f, 3f, 2f };
+
     // With timeAttack, the ComboMode scenes hold TimeAttackMode in place of ComboGameMode.
     public static void Register(bool timeAttack = false)
     {
@@ -40,6 +48,7 @@ public static class Scenes
                 Host.Register(Modes[mode] + "_" + level, () => Game(mode, level, timeAttack));
             }
         }
+        Host.Register("SampleScene", Sample);
         Host.Register("GameWin", () => Result(true));
         Host.Register("GameLose", () => Result(false));
     }
@@ -278,5 +287,20 @@ public static class Scenes
         Button("Resume", menu, () => next.CloseMenu(menu), false);
         Button("Retry", menu, next.RetryScene, false);
         Button("Home", menu, () => next.NextScene("Title"), false);
+    }
+
+    // Placeholders for the particle effects: empty objects named after them, ending by themselves where the effect does.
+    static void Sample()
+    {
+        Make("Main Camera", null).AddComponent<Camera>().transform.position = new Vector3(0f, 10f, 0f);
+        SampleSceneUI sample = Make("SampleSceneUI", null).AddComponent<SampleSceneUI>();
+        sample.prefabName = Make("PrefabName", null).AddComponent<GUIText>();
+        sample.particlePrefab = effects.Select((name, i) =>
+        {
+            GameObject effect = Host.Prefab(name);
+            if (effectTimes[i] != null)
+                effect.AddComponent<DestroyTime>().deadTime = effectTimes[i].Value;
+            return effect;
+        }).ToArray();
     }
 }
