@@ -131,21 +131,20 @@ public class TimeAttackMode : Card
         if (gameFinish) return;
         
         curGameCard++;
+        gameCardCount--;
+
+        if(gameCardCount < 0)
+        {
+            // Wraps the deck back to row 0 once every row has been shown.
+            curGameCard = 0;
+            gameCardCount = gameCard.GetLength(0) - 1;
+        }
 
         touchGuideTimeCheck = 0;
 
         for (int i = 0; i < gameCard.GetLength(1); i++)
         {
             gameCardObj.transform.GetChild(i).GetComponent<SpriteRenderer>().sprite = cardSprite[gameCard[curGameCard, i]];
-        }
-
-        gameCardCount--;
-
-        if(gameCardCount <= 0)
-        {
-            // Wraps the deck back to row 0 once every row has been shown.
-            curGameCard = 0;
-            gameCardCount = gameCard.GetLength(0);
         }
     }
 

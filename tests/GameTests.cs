@@ -146,6 +146,20 @@ public class GameTests : SceneTest
     }
 
     [Fact]
+    public void TimeAttackDeckLoopsWithEveryRightTapCounted()
+    {
+        Scenes.Register(true);
+        Play("ComboMode");
+        for (int match = 1; match <= 45; match++)
+        {
+            Tap(RightSlot());
+            Assert.Equal(match + " COMBO", Find("ComboText").GetComponent<TMPro.TextMeshProUGUI>().text);
+            Wait(1f);
+        }
+        Assert.DoesNotContain("[error]", Output.ToString());
+    }
+
+    [Fact]
     public void WrongTapLocksInputForASecondAndShakesTheSymbol()
     {
         Play("ClassicMode");
