@@ -41,13 +41,14 @@ public static class Program
                 Show();
             else if (words[0] == "click" && words.Length == 2)
                 Click(words[1]);
-            else if (words[0] == "wait" && words.Length == 2)
+            else if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
             {
-                for (int i = (int)Math.Round(double.Parse(words[1], CultureInfo.InvariantCulture) / Step); i > 1; i--)
+                for (int i = (int)Math.Round(seconds / Step); i > 1; i--)
                     Host.Frame(Step);
             }
-            else if (words[0] == "mouse" && words.Length == 3)
-                Host.Click(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
+            else if (words[0] == "mouse" && words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+                && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+                Host.Click(x, y);
             else if (words[0] == "key" && words.Length == 2 && (words[1] == "left" || words[1] == "right"))
                 Host.Press(words[1] == "left" ? KeyCode.LeftArrow : KeyCode.RightArrow);
             else

@@ -49,8 +49,8 @@ public static class Scenes
             }
         }
         Host.Register("SampleScene", Sample);
-        Host.Register("GameWin", () => Result(true));
-        Host.Register("GameLose", () => Result(false));
+        Host.Register("GameWin", Result);
+        Host.Register("GameLose", Result);
     }
 
     static GameObject Make(string name, GameObject parent, bool active = true)
@@ -220,7 +220,7 @@ public static class Scenes
         LocaleUI(labels);
     }
 
-    static void Result(bool win)
+    static void Result()
     {
         GameObject canvas = Make("Canvas", null);
         NextScenes next = Next(canvas);
@@ -228,8 +228,7 @@ public static class Scenes
         result.btn1 = Button("Retry", canvas, next.RetryScene, false).gameObject.AddComponent<Text>();
         result.btn2 = Button("Home", canvas, () => next.NextScene("Title"), false).gameObject.AddComponent<Text>();
         Labels(result, canvas);
-        if (win)
-            Make("WinImage", canvas).AddComponent<RotationWinImage>().speed = 90f;
+        Make("WinImage", canvas).AddComponent<RotationWinImage>().speed = 90f;
     }
 
     static void Game(int mode, Card.GameLevel level, bool timeAttack)
@@ -244,25 +243,29 @@ public static class Scenes
         Card game = null;
         void Setup(Card script)
         {
-            void Set(string field, object value) => script.GetType().GetField(field)?.SetValue(script, value);
+            // Only the fields that the script has; the value is made for those alone.
+            void Set(string field, Func<object> value) => script.GetType().GetField(field)?.SetValue(script, value());
             script.level = level;
-            Set("gameCardObj", CardObject(Make("GameCard", null), symbols, false));
-            Set("cardObj", CardObject(Host.Prefab("Card"), symbols, true));
-            GameObject effect = Host.Prefab("TouchEffect");
-            effect.AddComponent<DestroyTime>().deadTime = 1f;
-            Set("touchEffect", effect);
-            Set("guideEffect", Make("GuideEffect", null, false));
-            Set("comboText", Make("ComboText", canvas, false).AddComponent<TMPro.TextMeshProUGUI>().gameObject);
-            Set("gameFinishText", Make("GameFinish", canvas, false));
-            Set("anim", new Animator[symbols]);
-            Set("touchGuideTime", 5f);
-            Set("comMinTime", 3);
-            Set("comMaxTime", 6);
-            Set("setGameTime", timeAttack ? 60 : 10);
-            Set("addTime", 5f);
-            Set("addTimeCount", 4);
-            Set("monsterText", Enumerable.Range(0, symbols).Select(i => Make("Monster" + i, canvas, false).AddComponent<Text>()).ToArray());
-            Set("monsterStr", monsterWords.Take(timeAttack ? 9 : 20).ToArray());
+            Set("gameCardObj", () => CardObject(Make("GameCard", null), symbols, false));
+            Set("cardObj", () => CardObject(Host.Prefab("Card"), symbols, true));
+            Set("touchEffect", () =>
+            {
+                GameObject effect = Host.Prefab("TouchEffect");
+                effect.AddComponent<DestroyTime>().deadTime = 1f;
+                return effect;
+            });
+            Set("guideEffect", () => Make("GuideEffect", null, false));
+            Set("comboText", () => Make("ComboText", canvas, false).AddComponent<TMPro.TextMeshProUGUI>().gameObject);
+            Set("gameFinishText", () => Make("GameFinish", canvas, false));
+            Set("anim", () => new Animator[symbols]);
+            Set("touchGuideTime", () => 5f);
+            Set("comMinTime", () => 3);
+            Set("comMaxTime", () => 6);
+            Set("setGameTime", () => timeAttack ? 60 : 10);
+            Set("addTime", () => 5f);
+            Set("addTimeCount", () => 4);
+            Set("monsterText", () => Enumerable.Range(0, symbols).Select(i => Make("Monster" + i, canvas, false).AddComponent<Text>()).ToArray());
+            Set("monsterStr", () => monsterWords.Take(timeAttack ? 9 : 20).ToArray());
             Labels(script, canvas);
             game = script;
         }
