@@ -112,6 +112,8 @@ namespace UnityEngine
             get => parentTransform;
             set
             {
+                if (value == parentTransform)
+                    return;
                 Vector3 world = position;
                 if (parentTransform != null)
                     parentTransform.children.Remove(this);
