@@ -98,8 +98,9 @@ public static class Program
         Slider slider = gameObject.GetComponent<Slider>();
         if (slider != null)
             parts.Add("slider:" + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
-        if (gameObject.transform.eulerAngles.z % 360f != 0f)
-            parts.Add("rot:" + (gameObject.transform.eulerAngles.z % 360f).ToString("0.#", CultureInfo.InvariantCulture));
+        float turn = gameObject.transform.eulerAngles.z % 360f;
+        if (turn != 0f)
+            parts.Add("rot:" + turn.ToString("0.#", CultureInfo.InvariantCulture));
         Vector3 position = gameObject.transform.position;
         if (position.x != 0f || position.y != 0f || position.z != 0f)
             parts.Add("at:" + position);

@@ -39,14 +39,8 @@ public static class Scenes
         {
             int mode = i;
             Host.Register(Modes[mode] + "_Select", () => Select(mode));
-        }
-        for (int i = 0; i < Modes.Length; i++)
-        {
             foreach (Card.GameLevel level in Enum.GetValues(typeof(Card.GameLevel)))
-            {
-                int mode = i;
                 Host.Register(Modes[mode] + "_" + level, () => Game(mode, level, timeAttack));
-            }
         }
         Host.Register("SampleScene", Sample);
         Host.Register("GameWin", Result);

@@ -49,7 +49,7 @@ namespace UnityEngine.UI
         public float value
         {
             get => current;
-            set => current = Math.Max(0f, Math.Min(1f, value));
+            set => current = Mathf.Clamp01(value);
         }
     }
 

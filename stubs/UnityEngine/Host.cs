@@ -271,7 +271,7 @@ namespace UnityEngine
             foreach (KeyValuePair<Object, Object> pair in map.ToList())
             {
                 if (pair.Key is Component component && !(component is Transform))
-                    Transform.CopyFields(component, (Component)pair.Value, map);
+                    CopyFields(component, (Component)pair.Value, map);
             }
             roots.Add(copy);
             copy.transform.position = position;
@@ -279,6 +279,31 @@ namespace UnityEngine
             if (copy.activeSelf)
                 Enable(copy);
             return copy;
+        }
+
+        // Copies the serialized state of a component: value types, strings, engine objects and arrays of them,
+        // with references into the copied hierarchy pointed at the copy.
+        static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
+        {
+            for (Type type = from.GetType(); type != typeof(Component) && type != typeof(MonoBehaviour); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    object value = field.GetValue(from);
+                    if (value is Object reference)
+                        field.SetValue(to, map.TryGetValue(reference, out Object mapped) ? mapped : reference);
+                    else if (value is Array array)
+                    {
+                        Array copy = (Array)array.Clone();
+                        for (int i = 0; i < copy.Length; i++)
+                            if (copy.GetValue(i) is Object element && map.TryGetValue(element, out Object mappedElement))
+                                copy.SetValue(mappedElement, i);
+                        field.SetValue(to, copy);
+                    }
+                    else if (value == null || field.FieldType.IsValueType || value is string)
+                        field.SetValue(to, value);
+                }
+            }
         }
 
         static GameObject Clone(GameObject original, Dictionary<Object, Object> map)

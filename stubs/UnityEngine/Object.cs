@@ -1,8 +1,6 @@
 // Stand-in for the Unity engine: objects, components, game objects and their transforms.
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -141,31 +139,6 @@ namespace UnityEngine
         {
             child.parentTransform = this;
             children.Add(child);
-        }
-
-        // Copies the serialized state of a component: value types, strings, engine objects and arrays of them,
-        // with references into the copied hierarchy pointed at the copy.
-        internal static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
-        {
-            for (Type type = from.GetType(); type != typeof(Component) && type != typeof(MonoBehaviour); type = type.BaseType)
-            {
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    object value = field.GetValue(from);
-                    if (value is Object reference)
-                        field.SetValue(to, map.TryGetValue(reference, out Object mapped) ? mapped : reference);
-                    else if (value is Array array && !(value is string))
-                    {
-                        Array copy = (Array)array.Clone();
-                        for (int i = 0; i < copy.Length; i++)
-                            if (copy.GetValue(i) is Object element && map.TryGetValue(element, out Object mappedElement))
-                                copy.SetValue(mappedElement, i);
-                        field.SetValue(to, copy);
-                    }
-                    else if (value == null || field.FieldType.IsValueType || value is string)
-                        field.SetValue(to, value);
-                }
-            }
         }
     }
 }

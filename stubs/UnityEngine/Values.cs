@@ -42,7 +42,9 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Max(0f, Math.Min(1f, t));
+        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+
+        internal static float Clamp01(float value) => Math.Max(0f, Math.Min(1f, value));
 
         public static float Round(float f) => (float)Math.Round(f);
     }
