@@ -495,9 +495,9 @@ public class SecondGameMode : Card
     public IEnumerator TouchEffect(int num)
     {
         touchCheckOn = false;
-        GameObject effect = Instantiate(touchEffect, curPlayerCard[playerCardCount].transform.position, Quaternion.identity);
-        effect.transform.parent = curPlayerCard[playerCardCount].transform;
-        effect.transform.position = curPlayerCard[playerCardCount].transform.GetChild(num).transform.position;
+        GameObject effect = Instantiate(touchEffect, curPlayerCard[playerCardCount + 1].transform.position, Quaternion.identity);
+        effect.transform.parent = curPlayerCard[playerCardCount + 1].transform;
+        effect.transform.position = curPlayerCard[playerCardCount + 1].transform.GetChild(num).transform.position;
         yield return new WaitForSeconds(1f);
         touchCheckOn = true;
     }

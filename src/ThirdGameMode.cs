@@ -85,6 +85,7 @@ public class ThirdGameMode : Card
     public override void TouchToCheck(int num)
     {
         if (!touchCheckOn) return;
+        if (gameFinish) return;
 
         for (int i = 0; i < gameCard.GetLength(1); i++)
         {
@@ -293,8 +294,8 @@ public class ThirdGameMode : Card
                     break;
 
                 case "FirstMode_Hard":
-                    count += PlayerPrefs.GetInt("ThirdtMode_Hard_Win");
-                    PlayerPrefs.SetInt("ThirdtMode_Hard_Win", count);
+                    count += PlayerPrefs.GetInt("ThirdMode_Hard_Win");
+                    PlayerPrefs.SetInt("ThirdMode_Hard_Win", count);
                     break;
             }
             SceneManager.LoadScene("GameWin");

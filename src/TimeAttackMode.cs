@@ -80,6 +80,7 @@ public class TimeAttackMode : Card
     public override void TouchToCheck(int num)
     {
         if (!touchCheckOn) return;
+        if (gameFinish) return;
 
         for (int i = 0; i < gameCard.GetLength(1); i++)
         {

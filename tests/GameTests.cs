@@ -5,20 +5,25 @@ using Xunit;
 
 public class GameTests : SceneTest
 {
-    // Title, the mode's select scene, Start: the Easy game scene, as a player gets there.
-    static void Play(string mode)
+    // Title, the mode's select scene, Right to the level, Start: the game scene, as a player gets there.
+    static void Play(string mode, string level = "Easy")
     {
         PlayerPrefs.SetInt("Language", 2);
         Load("Title");
         Click(mode);
         Wait(2f);
+        if (level != "Easy")
+            Click("Right");
+        if (level == "Hard")
+            Click("Right");
         Click("Start");
         Wait(2f);
-        Assert.Equal(mode + "_Easy", Host.sceneName);
+        Assert.Equal(mode + "_" + level, Host.sceneName);
     }
 
-    static string[] Symbols(GameObject card) =>
-        Enumerable.Range(0, 5).Select(i => card.transform.GetChild(i).GetComponent<SpriteRenderer>().sprite.name).ToArray();
+    // The sprites of a card's symbols, leaving out the effects placed on it.
+    static string[] Symbols(GameObject card) => Enumerable.Range(0, card.transform.childCount).Select(card.transform.GetChild)
+        .Where(child => child.gameObject.name.StartsWith("Symbol")).Select(symbol => symbol.GetComponent<SpriteRenderer>().sprite.name).ToArray();
 
     static GameObject Newest(string name) => Host.Roots.Last(g => g.name == name);
 
@@ -120,6 +125,22 @@ public class GameTests : SceneTest
 
         Wait(6f);
         Assert.NotEqual("1장 획득", Text("playerCardText"));
+    }
+
+    [Fact]
+    public void RaceWonOnHardIsCountedUnderTheModesKeyAndLateTapsAreIgnored()
+    {
+        Play("FirstMode", "Hard");
+        for (int i = 0; i < 100 && Find("GameCard") != null; i++)
+        {
+            Tap(RightSlot());
+            Wait(1.1f);
+        }
+        Tap(0);
+        Assert.DoesNotContain("[error]", Output.ToString());
+        Wait(3f);
+        Assert.Equal("GameWin", Host.sceneName);
+        Assert.Equal(1, PlayerPrefs.GetInt("ThirdMode_Hard_Win"));
     }
 
     [Fact]
