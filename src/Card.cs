@@ -101,13 +101,10 @@ public class Card : MonoBehaviour
         }
 
         //カードのスプライトを読み込む
-        for (int i = 0; i < 63; i++)
+        for (int i = 0; i < cardSprite.Length; i++)
         {
-            //intをstringに変換
-            string j = i.ToString();
-
             //ロードするファイル指定
-            cardSprite[i] = Resources.Load<Sprite>("Character/" + j);
+            cardSprite[i] = Resources.Load<Sprite>("Character/" + i);
         }
     }
 
