@@ -255,7 +255,7 @@ public class TimeAttackMode : Card
         // left, for example 60 − 12.4 rounds to 48.
         gameTime += Time.deltaTime;
         timeSlider.value = gameTime / setGameTime;
-        timeSliderText.text = (setGameTime - Mathf.Round(gameTime * 1f)).ToString();
+        timeSliderText.text = (setGameTime - Mathf.Round(gameTime)).ToString();
 
         if (gameTime >= setGameTime)
         {
