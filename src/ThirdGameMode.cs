@@ -191,24 +191,24 @@ public class ThirdGameMode : Card
     }
 
     /// <summary>
-    /// Swaps 100 random pairs of whole rows, so the symbols inside each row stay together. num1 may
-    /// equal num2, which gives a harmless no-op swap.
+    /// Swaps 100 random pairs of whole rows, so the symbols inside each row stay together. a may
+    /// equal b, which gives a harmless no-op swap.
     /// </summary>
     public override void BlendGameCard()
     {
-        int num1;
-        int num2 = 0;
+        int a;
+        int b = 0;
 
         for (int i = 0; i < 100; i++)
         {
-            num1 = UnityEngine.Random.Range(0, gameCard.GetLength(0));
-            num2 = UnityEngine.Random.Range(0, gameCard.GetLength(0));
+            a = UnityEngine.Random.Range(0, gameCard.GetLength(0));
+            b = UnityEngine.Random.Range(0, gameCard.GetLength(0));
 
             for (int j = 0; j < gameCard.GetLength(1); j++)
             {
-                int num = gameCard[num1, j];
-                gameCard[num1, j] = gameCard[num2, j];
-                gameCard[num2, j] = num;
+                int temp = gameCard[a, j];
+                gameCard[a, j] = gameCard[b, j];
+                gameCard[b, j] = temp;
             }
         }
     }

@@ -168,19 +168,19 @@ public class TimeAttackMode : Card
 
     public override void BlendGameCard()
     {
-        int num1;
-        int num2 = 0;
+        int a;
+        int b = 0;
 
         for (int i = 0; i < 100; i++)
         {
-            num1 = UnityEngine.Random.Range(0, gameCard.GetLength(0));
-            num2 = UnityEngine.Random.Range(0, gameCard.GetLength(0));
+            a = UnityEngine.Random.Range(0, gameCard.GetLength(0));
+            b = UnityEngine.Random.Range(0, gameCard.GetLength(0));
 
             for (int j = 0; j < gameCard.GetLength(1); j++)
             {
-                int num = gameCard[num1, j];
-                gameCard[num1, j] = gameCard[num2, j];
-                gameCard[num2, j] = num;
+                int temp = gameCard[a, j];
+                gameCard[a, j] = gameCard[b, j];
+                gameCard[b, j] = temp;
             }
         }
     }
