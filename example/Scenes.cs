@@ -110,17 +110,12 @@ public static class Scenes
         return card;
     }
 
-    static GameObject LoadingPage(GameObject parent, out Slider slider)
-    {
-        GameObject page = Make("Loading", parent, false);
-        slider = Make("Slider", page).AddComponent<Slider>();
-        return page;
-    }
-
+    // The scene's NextScenes with its loading page, which the scene's other loading script shares.
     static NextScenes Next(GameObject parent)
     {
         NextScenes next = Make("NextScenes", parent).AddComponent<NextScenes>();
-        next.loadingPage = LoadingPage(parent, out next.loadingSlider);
+        next.loadingPage = Make("Loading", parent, false);
+        next.loadingSlider = Make("Slider", next.loadingPage).AddComponent<Slider>();
         return next;
     }
 
@@ -201,7 +196,8 @@ public static class Scenes
         select.levelCardString = new[] { 140, 141, 142 };
         select.levelMonsterString = new[] { 150, 151, 152 };
         select.gameSceneName = new[] { "_Easy", "_Normal", "_Hard" }.Select(level => Modes[mode] + level).ToArray();
-        select.loadingPage = LoadingPage(canvas, out select.loadingSlider);
+        select.loadingPage = next.loadingPage;
+        select.loadingSlider = next.loadingSlider;
         select.levelText = Label("Level", canvas);
         select.levelCardDesc = Label("Cards", canvas);
         select.levelMonsterDesc = Label("Monsters", canvas);
